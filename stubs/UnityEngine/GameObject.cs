@@ -104,8 +104,9 @@ namespace UnityEngine
 			}
 		}
 		/// <summary>
-		/// Copies this object and its children, inactive until the caller wakes the copy; each component is
-		/// a new one of its type carrying the original's public field values.
+		/// Copies this object and its children, with the original's active state; no Awake runs until the
+		/// caller wakes the copy. Each component is a new one of its type carrying the original's public
+		/// field values.
 		/// </summary>
 		internal GameObject Clone( Transform parent )
 		{
