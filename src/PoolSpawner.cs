@@ -88,7 +88,7 @@ public class PoolSpawner : MonoBehaviour
 		if( null == poolable )
 		{
 			Debug.LogWarning("GameObject need to have Poolable component:" + prefab.name );
-            return GameObject.Instantiate(prefab, position, rotation) as GameObject;
+            return GameObject.Instantiate(prefab, position, rotation, parent) as GameObject;
 		}
 		
 		if( poolable.m_DoNotPool )
@@ -127,7 +127,7 @@ public class PoolSpawner : MonoBehaviour
                     go.SetActive(true);
                     // Only previously despawned instances need Start resent; fresh ones get
                     // Unity's own Start.
-                    if (go.GetComponent<Poolable>().m_DeSpawned)
+                    if (go.GetComponent<Poolable>().m_DeSpawned && !manager.queue.Contains(go))
                     {
                         manager.queue.Enqueue(go);
                     }
@@ -338,7 +338,8 @@ public class PoolSpawner : MonoBehaviour
 	{
 		if( null != go )
 		{
-			// Start is resent only to active objects; inactive ones are retried later.
+			// Start is resent only to active objects; ones inactive only through a parent are retried
+			// later, and ones inactive themselves are dropped.
 			if( go.activeInHierarchy )
 			{
 				int count = go.transform.childCount;
@@ -352,7 +353,7 @@ public class PoolSpawner : MonoBehaviour
 					}
 				}
 			}
-			else
+			else if( go.activeSelf )
 			{
 				queueDelay.Enqueue( go );
 			}

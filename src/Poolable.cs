@@ -29,12 +29,16 @@ public class Poolable : MonoBehaviour
 	{
 		m_InstantiateTime = Time.time;
 	}
+	private void OnEnable()
+	{
+		m_InstantiateTime = Time.time;
+	}
 	private void Update()
 	{
 		if( m_AutoDestroy )
 		{
-			// Measured from Start, which PoolSpawner resends to reused instances, so the timer
-			// restarts on each spawn.
+			// Measured from the spawn, and again from Start, which PoolSpawner resends to reused
+			// instances, so the timer restarts on each spawn.
 			if ( ( Time.time - m_InstantiateTime ) > m_AutoDestroyTime )
 			{
 				DeSpawn();

@@ -146,7 +146,6 @@ public class SceneLayerDistanceBased : MonoBehaviour
 			
 			Candidate c = new Candidate();
 			
-			// If no weight exceeds nr, c keeps a null go and zero width but is still placed.
 			for( int j = 0; j < dcp.NormalizedWeights.Count; j++ )
 			{
 				if( dcp.NormalizedWeights[j] > nr )
@@ -157,6 +156,9 @@ public class SceneLayerDistanceBased : MonoBehaviour
 					break;
 				}
 			}
+			// A checkpoint with no candidate picked places no block.
+			if( null == c.go )
+				continue;
 			float distance = c.distance_normalized * m_MaxDistance;
 			int sequence_index = m_SequenceCandidates.Count;
 			int bin_index_start = Mathf.FloorToInt( distance / m_MinBlockWidth );

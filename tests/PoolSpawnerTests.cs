@@ -72,6 +72,29 @@ public class PoolSpawnerTests : SceneTest
 		Assert.Equal( 2, probe.m_Starts );
 	}
 	[Fact]
+	public void StartIsResentOncePerSpawnThatLastsToTheNextFrameAndNotToAnInactiveChild()
+	{
+		GameObject hidden = new GameObject( "Hidden" );
+		hidden.transform.parent = m_Prefab.transform;
+		hidden.SetActive( false );
+		hidden.AddComponent<Probe>();
+		GameObject go = PoolSpawner.Spawn( m_Prefab );
+		Engine.Frame( 0.1f );
+		PoolSpawner.DeSpawn( go );
+		PoolSpawner.Spawn( m_Prefab );
+		PoolSpawner.DeSpawn( go );
+		Engine.Frame( 0.1f );
+		PoolSpawner.Spawn( m_Prefab );
+		PoolSpawner.DeSpawn( go );
+		PoolSpawner.Spawn( m_Prefab );
+		Engine.Frame( 0.1f );
+		Assert.Equal( 2, go.GetComponent<Probe>().m_Starts );
+		GameObject child = go.transform.GetChild( 0 ).gameObject;
+		child.SetActive( true );
+		Engine.Frame( 0.1f );
+		Assert.Equal( 1, child.GetComponent<Probe>().m_Starts );
+	}
+	[Fact]
 	public void DeSpawnBroadcastsOnDeSpawnAndKeepsTheInstanceInactiveInThePool()
 	{
 		GameObject go = PoolSpawner.Spawn( m_Prefab );
@@ -102,6 +125,7 @@ public class PoolSpawnerTests : SceneTest
 		Poolable poolable = m_Prefab.GetComponent<Poolable>();
 		poolable.m_AutoDestroy = true;
 		poolable.m_AutoDestroyTime = 1f;
+		Probe caller = Make( "Caller" ).AddComponent<Probe>();
 		GameObject go = PoolSpawner.Spawn( m_Prefab );
 		Engine.Frame( 0.6f );
 		Engine.Frame( 0.6f );
@@ -109,6 +133,10 @@ public class PoolSpawnerTests : SceneTest
 		Engine.Frame( 0.6f );
 		Assert.False( go.activeSelf );
 		Assert.Same( m_Pool.transform, go.transform.parent );
+		// Spawned again by a script that updates before it, it is not timed from its last life.
+		caller.m_Spawn = m_Prefab;
+		Engine.Frame( 0.6f );
+		Assert.True( go.activeSelf );
 	}
 	[Fact]
 	public void ClearCacheDestroysTheInstancesOfThatPriorityOnly()

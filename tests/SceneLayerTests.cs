@@ -21,9 +21,10 @@ public class SceneLayerTests : SceneTest
 		point.Weights = new List<float> { 0f, 1f };
 		GameObject layer = Make( "Layer" );
 		layer.SetActive( false );
-		layer.AddComponent<SceneLayerDistanceBased>().m_DistanceCheckPoints = new List<SceneLayerDistanceBased.DistanceCheckPoint> { point };
+		layer.AddComponent<SceneLayerDistanceBased>().m_DistanceCheckPoints = new List<SceneLayerDistanceBased.DistanceCheckPoint> { point, new SceneLayerDistanceBased.DistanceCheckPoint() };
 		layer.SetActive( true );
 
+		Engine.Frame( 0f );
 		Engine.Frame( 1f );
 		Assert.Equal( 0, layer.transform.childCount );
 		Engine.Frame( 1f );

@@ -31,8 +31,9 @@ namespace UnityEngine
 		}
 		public void SetActive( bool value )
 		{
+			bool was_active = activeInHierarchy;
 			m_ActiveSelf = value;
-			Wake();
+			Wake( !was_active );
 		}
 		public T GetComponent<T>()
 		{
@@ -80,15 +81,16 @@ namespace UnityEngine
 				Engine.s_Behaviours.Add( b );
 				if( activeInHierarchy )
 				{
-					b.Wake();
+					b.Wake( true );
 				}
 			}
 			return c;
 		}
 		/// <summary>
-		/// Runs Awake on the scripts that have not had it, once this object is active in the hierarchy.
+		/// Runs Awake on the scripts that have not had it, once this object is active in the hierarchy, and
+		/// OnEnable on all of them when enable says that it has just become so.
 		/// </summary>
-		internal void Wake()
+		internal void Wake( bool enable )
 		{
 			if( !activeInHierarchy )
 			{
@@ -96,11 +98,11 @@ namespace UnityEngine
 			}
 			foreach( Component c in m_Components.ToArray() )
 			{
-				( c as MonoBehaviour )?.Wake();
+				( c as MonoBehaviour )?.Wake( enable );
 			}
 			for( int i = 0; i < transform.childCount; i++ )
 			{
-				transform.GetChild( i ).gameObject.Wake();
+				transform.GetChild( i ).gameObject.Wake( enable );
 			}
 		}
 		/// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: a script, whose Awake, Start, Update and OnDestroy are called by name.
+// Stand-in for the Unity engine: a script, whose Awake, OnEnable, Start, Update and OnDestroy are called by name.
 using System;
 using System.Reflection;
 
@@ -12,12 +12,16 @@ namespace UnityEngine
 		internal bool m_Awoken;
 		internal bool m_Started;
 
-		internal void Wake()
+		internal void Wake( bool enable )
 		{
 			if( !m_Awoken )
 			{
 				m_Awoken = true;
 				Call( "Awake" );
+			}
+			if( enable )
+			{
+				Call( "OnEnable" );
 			}
 		}
 		/// <summary>

@@ -13,19 +13,20 @@ namespace UnityEngine
 		public string name { get; set; }
 
 		/// <summary>
-		/// Copies the object with its children and components; Awake runs once the whole copy is made.
+		/// Copies the object with its children and components; Awake and OnEnable run once the whole copy is made.
 		/// </summary>
 		public static GameObject Instantiate( GameObject original )
 		{
 			GameObject copy = original.Clone( null );
-			copy.Wake();
+			copy.Wake( true );
 			return copy;
 		}
-		public static GameObject Instantiate( GameObject original, Vector3 position, Quaternion rotation )
+		public static GameObject Instantiate( GameObject original, Vector3 position, Quaternion rotation, Transform parent = null )
 		{
 			GameObject copy = Instantiate( original );
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
+			copy.transform.parent = parent;
 			return copy;
 		}
 		public static void Destroy( GameObject obj )

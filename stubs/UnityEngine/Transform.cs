@@ -38,6 +38,7 @@ namespace UnityEngine
 			set
 			{
 				Vector3 world = position;
+				bool was_active = gameObject.activeInHierarchy;
 				if( null != m_Parent )
 				{
 					m_Parent.m_Children.Remove( this );
@@ -48,7 +49,7 @@ namespace UnityEngine
 					value.m_Children.Add( this );
 				}
 				position = world;
-				gameObject.Wake();
+				gameObject.Wake( !was_active );
 			}
 		}
 		public Transform GetChild( int index )
