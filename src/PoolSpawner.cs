@@ -79,7 +79,7 @@ public class PoolSpawner : MonoBehaviour
 	public static GameObject Spawn( GameObject prefab, Vector3 position, Quaternion rotation, Transform parent = null )
 	{
 		// Objects on a NoDefaultRootLayer layer stay unparented when no parent is given.
-		if (parent == null && !CoreUtilities.LayerTest(prefab.layer, (int)manager.NoDefaultRootLayer))
+		if (parent == null && !CoreUtilities.LayerTest(prefab.layer, manager.NoDefaultRootLayer))
 		{
 			parent = manager.default_root;
 		}
@@ -88,12 +88,12 @@ public class PoolSpawner : MonoBehaviour
 		if( null == poolable )
 		{
 			Debug.LogWarning("GameObject need to have Poolable component:" + prefab.name );
-            return GameObject.Instantiate(prefab, position, rotation, parent) as GameObject;
+            return GameObject.Instantiate(prefab, position, rotation, parent);
 		}
 		
 		if( poolable.m_DoNotPool )
 		{
-			GameObject go = GameObject.Instantiate( prefab ) as GameObject;
+			GameObject go = GameObject.Instantiate( prefab );
 			go.transform.parent = parent;
 			go.transform.position = position;
 			go.transform.rotation = rotation;
@@ -138,7 +138,7 @@ public class PoolSpawner : MonoBehaviour
 		}
 		Debug.LogWarning("Can't reserve GameObject.");
         // Fallback instance is not in any bin, so a later DeSpawn destroys it.
-        return GameObject.Instantiate(prefab, position, rotation) as GameObject;
+        return GameObject.Instantiate(prefab, position, rotation);
 	}
 	public static GameObject Spawn( GameObject prefab, Transform parent=null )
 	{
@@ -214,7 +214,7 @@ public class PoolSpawner : MonoBehaviour
 		}
 		for( int i = 0; i < count; i++ )
 		{
-			GameObject go = GameObject.Instantiate( prefab ) as GameObject;
+			GameObject go = GameObject.Instantiate( prefab );
 			go.transform.parent = manager.transform;
 			// Captured while still active, so m_Active records the prefab's own state.
 			CreateInitialValuesRecursive( go, manager.MaxResetDepth );
