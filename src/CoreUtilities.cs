@@ -10,7 +10,7 @@ internal class CoreUtilities
 	public static bool LayerTest( int layer, int mask )
 	{
 		// True when bit number layer is set in mask, e.g. layer 3 against mask 0b1000 gives true.
-		return ((1 << layer) & mask) == 0 ? false : true;
+		return ((1 << layer) & mask) != 0;
 	}
     /// <summary>
     /// Returns running cumulative fractions, e.g. weights 1, 3 give 0.25 and 1.0; the last entry
@@ -27,8 +27,7 @@ internal class CoreUtilities
         float total = 0.0f;
         foreach (float weight in weights)
         {
-            float w = weight;
-            float acc = total + w / totalWeight;
+            float acc = total + weight / totalWeight;
             normalized_weight.Add(acc);
             total = acc;
         }

@@ -349,7 +349,7 @@ public class PoolSpawner : MonoBehaviour
 					Transform child = go.transform.GetChild( i );
 					if (child != null)
 					{
-						RecursiveStart(go.transform.GetChild(i).gameObject);
+						RecursiveStart(child.gameObject);
 					}
 				}
 			}
