@@ -90,11 +90,11 @@ internal class CoreUtilities
 			return 0f;
 		
 		// Width is the right edge of the combined renderer bounds, measured in world space.
-		Renderer[] a = GetComponentsInChildren<Renderer>( obj );
+		Renderer[] renderers = GetComponentsInChildren<Renderer>( obj );
 		// The default Bounds starts at the origin with zero size, so the origin is always included
 		// and width is never below zero.
 		Bounds bounds = new Bounds();
-		foreach( Renderer r in a)
+		foreach( Renderer r in renderers)
 		{
 			bounds.Encapsulate( r.bounds );
 		}

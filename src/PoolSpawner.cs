@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System;
 
 /// <summary>
-/// PoolManager
+/// PoolSpawner
 /// </summary>
 public class PoolSpawner : MonoBehaviour
 {

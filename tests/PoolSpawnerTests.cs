@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// PoolSpawnerTests: the pool's jobs, in a scene with a PoolSpawner.
+/// PoolSpawnerTests: reserving, spawning, despawning and clearing, in a scene with a PoolSpawner.
 /// </summary>
 public class PoolSpawnerTests : SceneTest
 {
